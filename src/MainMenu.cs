@@ -498,6 +498,9 @@ public class MainMenu : MonoBehaviour
 		priceText[0].text = IAB_Manager.Instance.GetItem("small_pack").FormattedPrices;
 		priceText[1].text = IAB_Manager.Instance.GetItem("medium_pack").FormattedPrices;
 		priceText[2].text = IAB_Manager.Instance.GetItem("large_pack").FormattedPrices;
+		PlayerPrefs.SetString("price1", priceText[0].text);
+		PlayerPrefs.SetString("price2", priceText[1].text);
+		PlayerPrefs.SetString("price3", priceText[2].text);
 		Debug.Log("REPLACE TEXTS");
 	}
 	void OnApplicationFocus(bool hasFocus)
@@ -629,6 +632,7 @@ public class MainMenu : MonoBehaviour
 			Config.car = 0;
 		}
 		playerCar[Config.car].SetActive(true);
+		Config.disabledAds = PlayerPrefs.HasKey("noads");
 		VirtualInput.RemoveAxis("Analog X");
 		VirtualInput.RemoveAxis("Analog Y");
 		VirtualInput.RemoveAxis("Horizontal");

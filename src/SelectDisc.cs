@@ -203,9 +203,8 @@ public class SelectDisc : MonoBehaviour{
 	}
 
 	/// <summary>
-	/// Loads unlock flags for every rim, then for each index that is also a car, its saved colour
-	/// and rim; openDiscs and playerCarDiscs must be at least as long as the arrays they are
-	/// indexed against.
+	/// Loads unlock flags for every rim, then for every car its saved colour and rim; openDiscs and
+	/// playerCarDiscs must be at least as long as the arrays they are indexed against.
 	/// </summary>
 	void checkOpen(){
 
@@ -216,9 +215,8 @@ public class SelectDisc : MonoBehaviour{
 			} else {
                 Debug.Log("NO OPENED DISC " + i);
             }
-			// The loop runs over rims, so a car whose index is not below diskMeshs.Length is never
-			// restored.
-			if (i < allCars.Length) {
+		}
+		for (int i = 0; i < allCars.Length; i++) {
                 if (PlayerPrefs.HasKey("discColor" + i + "r")){
                     Debug.Log("THERE DISC COLOR FOR CA" + i);
                     playerCarDiscsColors[i] = new Color(PlayerPrefs.GetFloat("discColor" + i + "r"), PlayerPrefs.GetFloat("discColor" + i + "g"), PlayerPrefs.GetFloat("discColor" + i + "b"));
@@ -242,17 +240,16 @@ public class SelectDisc : MonoBehaviour{
 					Debug.Log ("NO SELECTED DISCS FOR CAR" + i);
 				}
 
-			}
 		}
 
 	}
 
 	/// <summary>
-	/// Needs strictly more coins than the price: with 100 coins a rim costing 100 stays locked.
+	/// Equal coins are enough, as for cars: with 100 coins a rim costing 100 unlocks.
 	/// </summary>
 	public void UnlockDisc(){
 
-		if (PlayerPrefs.GetInt ("coins") > discsPrices [currentDisc]) {
+		if (PlayerPrefs.GetInt ("coins") >= discsPrices [currentDisc]) {
 			unlockButton.SetActive (false);
 			price.SetActive (false);
 			openDiscs [currentDisc] = true;

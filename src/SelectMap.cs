@@ -94,8 +94,8 @@ public class SelectMap : MonoBehaviour {
 
 	public void unlock(int n){
 
-		// Needs strictly more coins than the price, as with rims and spoilers.
-		if (PlayerPrefs.GetInt ("coins") > prices [n]) {
+		// Equal coins are enough, as with cars, rims and spoilers.
+		if (PlayerPrefs.GetInt ("coins") >= prices [n]) {
 			int newP = PlayerPrefs.GetInt ("coins");
 			newP = newP - prices [n];
 			PlayerPrefs.SetInt ("coins", newP);

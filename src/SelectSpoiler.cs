@@ -146,7 +146,6 @@ public class SelectSpoiler : MonoBehaviour{
 
 	void checkOpen(){
 
-		// Cars are restored only when their index is below spoilerMeshes.Length.
 		for (int i = 0; i < spoilerMeshes.Length; i++) {
 			if (PlayerPrefs.HasKey ("spoilerOpen" + i)) {
                 Debug.Log("HAS OPENED DISC " + i);
@@ -154,7 +153,8 @@ public class SelectSpoiler : MonoBehaviour{
 			} else {
                 Debug.Log("NO OPENED DISC " + i);
             }
-			if (i < allCars.Length) {
+		}
+		for (int i = 0; i < allCars.Length; i++) {
 				if (PlayerPrefs.HasKey ("playerCarSpoilers" + i)) {
                     Debug.Log("HAS SPOILER FOR CAR" + i);
                     playerCarSpoilers [i] = PlayerPrefs.GetInt ("playerCarSpoilers"+i);
@@ -165,15 +165,14 @@ public class SelectSpoiler : MonoBehaviour{
 				}
 
 
-			}
 		}
 
 	}
 
 	public void UnlockDisc(){
 
-		// Needs strictly more coins than the price.
-		if (PlayerPrefs.GetInt ("coins") > spoilerPrices [currentSpoiler]) {
+		// Equal coins are enough, as for cars.
+		if (PlayerPrefs.GetInt ("coins") >= spoilerPrices [currentSpoiler]) {
 			unlockButton.SetActive (false);
 			price.SetActive (false);
 			openSpoilers [currentSpoiler] = true;
