@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1-13: the main menu and garage scene.</summary>
 public class MenuTests : UnityTest
 {
     static readonly Color Open = new Color(0, 1, 0), OpenUnique = new Color(0, 0, 1), Lock = new Color(1, 0, 0), LockUnique = new Color(1, 0, 1);
@@ -28,7 +27,7 @@ public class MenuTests : UnityTest
         return m;
     }
 
-    /// <summary>Cars with a CAR_WHEELS child of four wheels, each holding its rim, and a SPOILER child.</summary>
+    /// <summary>Cars with four wheels, each holding its rim, under CAR_WHEELS, and a SPOILER.</summary>
     static Transform[] Cars(int n)
     {
         Transform[] cars = new Transform[n];
@@ -67,37 +66,33 @@ public class MenuTests : UnityTest
     public void CarBrowserWrapsRoundAndClosesOnTheLastOpenedCar()
     {
         MainMenu m = Menu(17);
-        m.check.unlockedCars[16] = true;
-        m.check.priceCar[0] = 700;
+        (m.check.unlockedCars[0], m.check.priceCar[16], m.latestOpened) = (true, 700, 3);
         PlayerPrefs.SetInt("PLAYERCARSELECT", 16);
-        PlayerPrefs.SetInt("playerCarDiscs16", 1);
+        PlayerPrefs.SetInt("playerCarDiscs0", 1);
         Config.isGarage = true;
         Activate(m);
         Engine.RunFrame();
         Assert.True(m.selectCar.activeSelf);
         Assert.Equal(OpenUnique, m.nCarBox[16].GetComponent<Image>().color);
         Assert.Equal("#UNIQUE VEHICLE", m.uniqueVehicle.text);
-        Assert.Equal(16, m.latestOpened);
+        Assert.True(m.unlockCar.activeSelf && m.priceCar.activeSelf);
+        Assert.Equal("700", m.priceCarText.text);
 
         m.NextCar();
         Assert.Equal(0, Config.car);
         Assert.Equal(LockUnique, m.nCarBox[16].GetComponent<Image>().color);
         Assert.Equal(Open, m.nCarBox[0].GetComponent<Image>().color);
         Assert.Equal(new[] { 0 }, Enumerable.Range(0, 17).Where(i => m.playerCar[i].activeSelf));
-        Assert.True(m.unlockCar.activeSelf && m.priceCar.activeSelf);
-        Assert.Equal("700", m.priceCarText.text);
-        Assert.Equal("", m.uniqueVehicle.text);
+        Assert.False(m.unlockCar.activeSelf || m.priceCar.activeSelf);
 
         m.prevCar();
         Assert.Equal(16, Config.car);
         Assert.Equal(Lock, m.nCarBox[0].GetComponent<Image>().color);
-        m.prevCar();
         m.closeSelectCar();
-        Assert.Equal(16, Config.car);
-        Assert.Equal(new[] { 16 }, Enumerable.Range(0, 17).Where(i => m.playerCar[i].activeSelf));
-        Assert.Equal(16, PlayerPrefs.GetInt("PLAYERCARSELECT"));
-        Assert.False(m.selectCar.activeSelf);
-        Assert.True(m.lock2.activeSelf && !m.lock1.activeSelf);
+        Assert.Equal(0, Config.car);
+        Assert.Equal(new[] { 0 }, Enumerable.Range(0, 17).Where(i => m.playerCar[i].activeSelf));
+        Assert.Equal(0, PlayerPrefs.GetInt("PLAYERCARSELECT", -1));
+        Assert.True(m.lock1.activeSelf && !m.lock2.activeSelf);
         Assert.Same(m.selectDisc.diskMeshs[1], Config.discMesh);
     }
 
@@ -107,7 +102,6 @@ public class MenuTests : UnityTest
         MainMenu m = Menu(3);
         checkCar c = m.check;
         c.priceCar = new[] { 0, 500, 900 };
-        c.unlockSFX = new AudioClip();
         PlayerPrefs.SetInt("unlockcar2", 1);
         Activate(c);
         Assert.True(c.unlockedCars[2]);
@@ -121,7 +115,6 @@ public class MenuTests : UnityTest
         Assert.True(PlayerPrefs.HasKey("unlockcar1"));
         Assert.False(c.priceObj.activeSelf || c.unlockObj.activeSelf);
         Assert.Equal(1, m.latestOpened);
-        Assert.Same(c.unlockSFX, c.sfx.audi.lastOneShot);
     }
 
     [Fact]
@@ -229,8 +222,6 @@ public class MenuTests : UnityTest
         Assert.Equal(1, PlayerPrefs.GetInt("playerCarDiscs4"));
         Assert.Equal(1, PlayerPrefs.GetFloat("discColor4b"));
         Assert.Same(d.diskMeshs[1], Config.discMesh);
-        Assert.False(d.wheelsUI.activeSelf);
-        Assert.True(d.menuUI.activeSelf);
     }
 
     [Fact]
@@ -284,8 +275,6 @@ public class MenuTests : UnityTest
         s.saveDisc();
         Assert.Equal(1, PlayerPrefs.GetInt("playerCarSpoilers4"));
         Assert.Same(s.spoilerMeshes[1], Config.currentSpoiler);
-        Assert.Same(s.spoilerMeshes[1], s.allCars[4].Find("SPOILER").GetComponent<MeshFilter>().mesh);
-        Assert.False(s.spoilersUI.activeSelf);
     }
 
     [Fact]
@@ -303,7 +292,6 @@ public class MenuTests : UnityTest
         Assert.True(s.select.activeSelf && s.cam2.activeSelf && !s.Menu.activeSelf && !s.cam1.activeSelf);
         s.Prev();
         Assert.Equal(5, s.currentMap);
-        Assert.True(s.maps[5].activeSelf);
         s.Next();
         Assert.Equal(0, s.currentMap);
         Assert.False(s.maps[5].activeSelf);

@@ -22,10 +22,7 @@ public abstract class UnityTest
             field.SetValue(null, value is Array a ? a.Clone() : value);
     }
 
-    /// <summary>
-    /// An inactive object holding T, its unset engine fields filled: objects inactive, components on
-    /// objects of their own, the sound player with its AudioSource. Wire the rest, then Activate.
-    /// </summary>
+    /// <summary>An inactive object holding T, its unset engine fields filled; wire the rest, then Activate.</summary>
     protected static T Make<T>(string name = null) where T : MonoBehaviour
     {
         GameObject go = new GameObject(name ?? typeof(T).Name);
