@@ -29,7 +29,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a script's method by name, public or not; exceptions reach the caller.</summary>
-        public static void Call(MonoBehaviour mb, string methodName, object value)
+        internal static void Call(MonoBehaviour mb, string methodName, object value)
         {
             MethodInfo method = mb.GetType().GetMethod(methodName, AnyInstance);
             if (method == null) return;
@@ -93,7 +93,7 @@ namespace UnityEngine
         public static float timeScale = 1;
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {

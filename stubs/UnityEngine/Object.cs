@@ -21,10 +21,6 @@ namespace UnityEngine
                 foreach (Component c in go.components) c.destroyed = true;
                 foreach (Transform child in go.transform.children.ToArray()) Destroy(child.gameObject);
             }
-            else if (obj is Component c)
-            {
-                c.gameObject.components.Remove(c);
-            }
             obj.destroyed = true;
         }
 
