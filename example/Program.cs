@@ -43,6 +43,7 @@ check.unlockedCars = new bool[] { true, false, true };
 check.priceCar = new int[] { 0, 500, 900 };
 check.menu = menu;
 check.sfx = sfx;
+check.anim = checkGo.AddComponent<Animation>();
 menu.check = check;
 menu.sfx = sfx;
 menu.selectDisc = disc;

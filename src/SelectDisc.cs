@@ -291,8 +291,8 @@ public class SelectDisc : MonoBehaviour{
 			wheelDisks [3].GetComponent<MeshRenderer> ().material.color = playerCarDiscsColors [currenCar];
 		}
 
-		// Saved in both cases, so the stored rim is always one that was opened during this visit
-		// or latestOpenDisc's starting value.
+		// Saved in both cases, so the stored rim is always the car's saved rim or one opened during
+		// this visit.
 		PlayerPrefs.SetInt ("playerCarDiscs"+currenCar, currentDisc);
 
 		wleelCam.enabled = false;
@@ -330,6 +330,7 @@ public class SelectDisc : MonoBehaviour{
 		unlockButton.SetActive (false);
 		price.SetActive (false);
 		currenCar = Config.car;
+		currentDisc = latestOpenDisc = PlayerPrefs.GetInt ("playerCarDiscs" + currenCar);
 		// Starts from the stored colour, so colour picks left unsaved on an earlier visit are
 		// dropped.
 		currentColor = playerCarDiscsColors [currenCar];

@@ -236,6 +236,7 @@ public class SelectSpoiler : MonoBehaviour{
 		unlockButton.SetActive (false);
 		price.SetActive (false);
 		currenCar = Config.car;
+		currentSpoiler = latestOpenSpoiler = PlayerPrefs.GetInt ("playerCarSpoilers" + currenCar);
 		menuUI.SetActive (false);
 		menuCam.enabled = false;
 		spoilerCam.enabled = true;

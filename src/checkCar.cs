@@ -30,7 +30,7 @@ public class checkCar : MonoBehaviour {
 
 
     /// <summary>
-    /// Must be called once per frame. The timer only advances while anim is idle, so the blip
+    /// Called once per frame from Update. The timer only advances while anim is idle, so the blip
     /// replays repiatTime seconds after the last play ended.
     /// </summary>
     public void repiatBlip() {
@@ -189,6 +189,6 @@ public class checkCar : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        
+        repiatBlip();
     }
 }

@@ -168,15 +168,11 @@ public class MenuTests : UnityTest
 
         c.repiatTime = 1;
         c.anim.Play();
-        c.repiatBlip();
+        Frames(2, 0.5f);
         c.anim.Stop();
-        for (int i = 0; i < 2; i++)
-        {
-            Engine.RunFrame(0.5f);
-            c.repiatBlip();
-        }
+        Frames(2, 0.5f);
         Assert.False(c.anim.isPlaying);
-        c.repiatBlip();
+        Engine.RunFrame();
         Assert.True(c.anim.isPlaying);
 
         Config.car = 16;
@@ -194,6 +190,7 @@ public class MenuTests : UnityTest
         SelectDisc d = Disc();
         PlayerPrefs.SetInt("discOpen2", 1);
         PlayerPrefs.SetInt("playerCarDiscs4", 2);
+        PlayerPrefs.SetInt("playerCarDiscs3", 2);
         PlayerPrefs.SetFloat("discColor4r", 1);
         Config.car = 4;
         Activate(d);
@@ -202,6 +199,9 @@ public class MenuTests : UnityTest
         Assert.Same(d.diskMeshs[2], Rim(d.allCars[4], 3).GetComponent<MeshFilter>().mesh);
         Assert.Equal(new Color(1, 0, 0), Rim(d.allCars[4], 0).GetComponent<MeshRenderer>().material.color);
         Assert.Same(d.diskMeshs[2], Config.discMesh);
+        d.openWheels();
+        d.saveDisc();
+        Assert.Equal(2, PlayerPrefs.GetInt("playerCarDiscs4"));
 
         d.openWheels();
         d.nextDisc();
@@ -222,6 +222,10 @@ public class MenuTests : UnityTest
         Assert.Equal(1, PlayerPrefs.GetInt("playerCarDiscs4"));
         Assert.Equal(1, PlayerPrefs.GetFloat("discColor4b"));
         Assert.Same(d.diskMeshs[1], Config.discMesh);
+        Config.car = 3;
+        d.openWheels();
+        d.saveDisc();
+        Assert.Equal(2, PlayerPrefs.GetInt("playerCarDiscs3"));
     }
 
     [Fact]
@@ -253,12 +257,16 @@ public class MenuTests : UnityTest
         (s.openSpoilers, s.spoilerPrices, s.playerCarSpoilers) = (new[] { true, false, false }, new[] { 0, 100, 200 }, new int[5]);
         Obj("Panel").transform.parent = s.spoilersUI.transform;
         PlayerPrefs.SetInt("playerCarSpoilers4", 2);
+        PlayerPrefs.SetInt("playerCarSpoilers3", 2);
         PlayerPrefs.SetInt("spoilerOpen2", 1);
         Config.car = 4;
         Activate(s);
         Engine.RunFrame();
         Assert.Same(s.spoilerMeshes[2], s.allCars[4].Find("SPOILER").GetComponent<MeshFilter>().mesh);
         Assert.Same(s.spoilerMeshes[2], Config.currentSpoiler);
+        s.openSpoiler();
+        s.saveDisc();
+        Assert.Equal(2, PlayerPrefs.GetInt("playerCarSpoilers4"));
 
         s.openSpoiler();
         s.nextDisc();
@@ -275,6 +283,10 @@ public class MenuTests : UnityTest
         s.saveDisc();
         Assert.Equal(1, PlayerPrefs.GetInt("playerCarSpoilers4"));
         Assert.Same(s.spoilerMeshes[1], Config.currentSpoiler);
+        Config.car = 3;
+        s.openSpoiler();
+        s.saveDisc();
+        Assert.Equal(2, PlayerPrefs.GetInt("playerCarSpoilers3"));
     }
 
     [Fact]
