@@ -10,9 +10,9 @@ public class CameraBehaviour : MonoBehaviour {
     /// Follows Target with smoothing. Horizontal mouse movement orbits the camera around Target
     /// about world up.
     /// </summary>
-    void FixedUpdate()
+    void Update()
     {
-        transform.position = Vector3.Lerp(transform.position, Target.position, Time.fixedDeltaTime * SmoothSpeed);
+        transform.position = Vector3.Lerp(transform.position, Target.position, Time.deltaTime * SmoothSpeed);
         
         float horizontal = Input.GetAxis("Mouse X");
 

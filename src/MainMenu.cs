@@ -321,7 +321,7 @@ public class MainMenu : MonoBehaviour
 			{
 				if (!ints[0])
 				{
-					int tempInt = UnityEngine.Random.Range(0, 15);
+					int tempInt = UnityEngine.Random.Range(0, 16);
 					if (tempInt != Config.car)
 					{
 						Config.aiCarsIds[0] = tempInt;
@@ -331,7 +331,7 @@ public class MainMenu : MonoBehaviour
 				}
 				if (ints[0] && !ints[1])
 				{
-					int tempInt = UnityEngine.Random.Range(0, 15);
+					int tempInt = UnityEngine.Random.Range(0, 16);
 					if (tempInt != Config.car && tempInt != Config.aiCarsIds[0])
 					{
 						Config.aiCarsIds[1] = tempInt;
@@ -341,7 +341,7 @@ public class MainMenu : MonoBehaviour
 				}
 				if (ints[0] && ints[1] && !ints[2])
 				{
-					int tempInt = UnityEngine.Random.Range(0, 15);
+					int tempInt = UnityEngine.Random.Range(0, 16);
 					if (tempInt != Config.car && tempInt != Config.aiCarsIds[0] && tempInt != Config.aiCarsIds[1])
 					{
 						Config.aiCarsIds[2] = tempInt;
@@ -351,7 +351,7 @@ public class MainMenu : MonoBehaviour
 				}
 				if (ints[0] && ints[1] && ints[2] && !ints[3])
 				{
-					int tempInt = UnityEngine.Random.Range(0, 15);
+					int tempInt = UnityEngine.Random.Range(0, 16);
 					if (tempInt != Config.car && tempInt != Config.aiCarsIds[0] && tempInt != Config.aiCarsIds[1] && tempInt != Config.aiCarsIds[2])
 					{
 						Config.aiCarsIds[3] = tempInt;
@@ -483,6 +483,14 @@ public class MainMenu : MonoBehaviour
 		GoogleIABAgent.OnPurchaseFailed += failedPurchasing1;
 		GoogleIABAgent.OnPurchaseCompleted += CompletePurchase;
 		GoogleIABAgent.OnItemDataReady += replaceTexts;
+	}
+	void OnDisable()
+	{
+		GoogleIABAgent.OnPurchaseCancelledByGoogle -= failedPurchasing2;
+		GoogleIABAgent.OnPurchaseCancelled -= failedPurchasing2;
+		GoogleIABAgent.OnPurchaseFailed -= failedPurchasing1;
+		GoogleIABAgent.OnPurchaseCompleted -= CompletePurchase;
+		GoogleIABAgent.OnItemDataReady -= replaceTexts;
 	}
 	public void replaceTextsPrefs()
 	{

@@ -62,7 +62,7 @@ public class pauseMenu : MonoBehaviour
     {
     }
     /// <summary>
-    /// Picks four AI car ids from 0 to 14, all different from each other and from Config.car. Slots
+    /// Picks four AI car ids from 0 to 15, all different from each other and from Config.car. Slots
     /// fill in order, and each slot is tried only once the earlier ones are set.
     /// </summary>
     public void RandomAiIds()
@@ -78,7 +78,7 @@ public class pauseMenu : MonoBehaviour
             {
                 if (carTrue[0] == false)
                 {
-                    int r = Random.Range(0, 15);
+                    int r = Random.Range(0, 16);
                     if (r != Config.car)
                     {
                         Config.aiCarsIds[0] = r;
@@ -89,7 +89,7 @@ public class pauseMenu : MonoBehaviour
                 // == binds tighter than &, so this reads as carTrue[0] and not carTrue[1].
                 if (carTrue[0] & carTrue[1] == false)
                 {
-                    int r = Random.Range(0, 15);
+                    int r = Random.Range(0, 16);
                     if (r != Config.car && r != Config.aiCarsIds[0])
                     {
                         Config.aiCarsIds[1] = r;
@@ -99,7 +99,7 @@ public class pauseMenu : MonoBehaviour
                 }
                 if (carTrue[0] & carTrue[1] & carTrue[2] == false)
                 {
-                    int r = Random.Range(0, 15);
+                    int r = Random.Range(0, 16);
                     if (r != Config.car && r != Config.aiCarsIds[0] && r != Config.aiCarsIds[1])
                     {
                         Config.aiCarsIds[2] = r;
@@ -109,7 +109,7 @@ public class pauseMenu : MonoBehaviour
                 }
                 if (carTrue[0] & carTrue[1] & carTrue[2] & carTrue[3] == false)
                 {
-                    int r = Random.Range(0, 15);
+                    int r = Random.Range(0, 16);
                     if (r != Config.car && r != Config.aiCarsIds[0] && r != Config.aiCarsIds[1] && r != Config.aiCarsIds[2])
                     {
                         Config.aiCarsIds[3] = r;
@@ -581,8 +581,7 @@ public class pauseMenu : MonoBehaviour
         Config.volume = Config.saveVolume;
         Config.musicVolume = Config.saveMusic;
 
-        // Always reloads scene 2, whatever scene is running.
-        Application.LoadLevel(2);
+        Application.LoadLevel(Application.loadedLevel);
     }
     /// <summary>
     /// Same as Menu, but sets isGarage. Single player loads scene 4 at once. Multiplayer sets a

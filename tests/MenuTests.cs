@@ -359,6 +359,9 @@ public class MenuTests : UnityTest
         Engine.RunFrame();
         Assert.True(Config.disabledAds);
         Assert.Equal(new[] { "$1", "$4", "$9" }, next.priceText.Select(t => t.text));
+        m.gameObject.SetActive(false);
+        GoogleIABAgent.PurchaseCompleted(null);
+        Assert.False(m.succesBuy);
     }
 
     [Fact]
@@ -418,7 +421,7 @@ public class MenuTests : UnityTest
     {
         MainMenu m = Make<MainMenu>();
         pauseMenu p = Make<pauseMenu>();
-        for (int car = 0; car < 15; car++)
+        for (int car = 0; car < 16; car++)
             foreach (Action pick in new Action[] { m.RandomAiIds, p.RandomAiIds })
             {
                 Config.car = car;
@@ -426,7 +429,7 @@ public class MenuTests : UnityTest
                 pick();
                 Assert.Equal(4, Config.aiCarsIds.Distinct().Count());
                 Assert.DoesNotContain(car, Config.aiCarsIds);
-                Assert.All(Config.aiCarsIds, id => Assert.InRange(id, 0, 14));
+                Assert.All(Config.aiCarsIds, id => Assert.InRange(id, 0, 15));
             }
     }
 

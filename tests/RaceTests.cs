@@ -81,14 +81,14 @@ public class RaceTests : UnityTest
         pauseMenu p = Activate(Race());
         Engine.RunFrame();
         GameObject failed = Obj("FailedUI");
-        Time.timeScale = 0;
+        (Time.timeScale, Application.loadedLevel) = (0, 3);
         int[] adsAfter = { 1, 1, 2 };
         foreach (int ads in adsAfter)
         {
             p.Restart();
             Assert.Equal(ads, AdMob_Manager.Instance.interstitialsShown);
         }
-        Assert.Equal((2, 3), (Application.loadedLevel, Application.levelLoads));
+        Assert.Equal((3, 3), (Application.loadedLevel, Application.levelLoads));
         Assert.Equal(1.25f, Time.timeScale);
         Assert.False(failed.activeSelf);
         p.Garage();

@@ -10,7 +10,6 @@ using Xunit;
 /// <summary>Each test starts from an empty scene, empty PlayerPrefs and the game's static state as at launch.</summary>
 public abstract class UnityTest
 {
-    /// <summary>The game's static fields as at launch, taken before any test runs.</summary>
     static readonly Dictionary<FieldInfo, object> launch = new[] { typeof(Config), typeof(stoptime), typeof(MainMenu), typeof(pauseMenu), typeof(valueProgress1), typeof(GoogleIABAgent) }
         .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
         .ToDictionary(f => f, f => f.GetValue(null));

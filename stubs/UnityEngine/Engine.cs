@@ -18,6 +18,14 @@ namespace UnityEngine
                 if (child.gameObject.activeSelf) Activate(child.gameObject);
         }
 
+        internal static void Deactivate(GameObject go)
+        {
+            foreach (Component c in go.components.ToArray())
+                if (c is MonoBehaviour mb && mb.enabled) Call(mb, "OnDisable", null);
+            foreach (Transform child in go.transform.children.ToArray())
+                if (child.gameObject.activeSelf) Deactivate(child.gameObject);
+        }
+
         internal static void Wake(MonoBehaviour mb)
         {
             if (!mb.awoken)
@@ -89,7 +97,6 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float time;
-        public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;
     }
 

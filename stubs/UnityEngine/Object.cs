@@ -12,11 +12,12 @@ namespace UnityEngine
 
         public virtual string name { get => objectName; set => objectName = value; }
 
-        /// <summary>The object leaves Find and the frames and then tests false.</summary>
+        /// <summary>The object is made inactive, leaves Find and the frames and then tests false.</summary>
         public static void Destroy(Object obj)
         {
             if (obj is GameObject go)
             {
+                go.SetActive(false);
                 GameObject.all.Remove(go);
                 foreach (Component c in go.components) c.destroyed = true;
                 foreach (Transform child in go.transform.children.ToArray()) Destroy(child.gameObject);
@@ -68,12 +69,16 @@ namespace UnityEngine
             return default;
         }
 
-        /// <summary>Becoming active wakes the scripts here and below: Awake once, OnEnable each time.</summary>
+        /// <summary>
+        /// Becoming active wakes the scripts here and below: Awake once, OnEnable each time. Becoming
+        /// inactive calls their OnDisable.
+        /// </summary>
         public void SetActive(bool value)
         {
             bool was = activeInHierarchy;
             activeSelf = value;
             if (!was && activeInHierarchy) Engine.Activate(this);
+            if (was && !activeInHierarchy) Engine.Deactivate(this);
         }
 
         public static GameObject Find(string name) => all.Find(g => g.name == name && g.activeInHierarchy);
