@@ -53,7 +53,7 @@ public class changeControls : MonoBehaviour {
         if (controlsType == 0) {
             controlWheel = false;
             controlTilit = false;
-            tiltControls.SetActive(false); ;
+            tiltControls.SetActive(false);
             butControls.SetActive(true);
             wheelControls.SetActive(false);
             controls.setButtonsControls();
@@ -62,7 +62,7 @@ public class changeControls : MonoBehaviour {
         if (controlsType == 2) {
             controlWheel = true;
             controlTilit = false;
-            tiltControls.SetActive(false); ;
+            tiltControls.SetActive(false);
             butControls.SetActive(false);
             wheelControls.SetActive(true);
             controls.setWheelControls();
@@ -96,7 +96,7 @@ public class changeControls : MonoBehaviour {
         if (controlsType == 0) {
             controlWheel = false;
             controlTilit = false;
-            tiltControls.SetActive(false);;
+            tiltControls.SetActive(false);
             butControls.SetActive(true);
             wheelControls.SetActive(false);
             controls.setButtonsControls();
@@ -105,7 +105,7 @@ public class changeControls : MonoBehaviour {
         if (controlsType == 2) {
             controlWheel = true;
             controlTilit = false;
-            tiltControls.SetActive(false);;
+            tiltControls.SetActive(false);
             butControls.SetActive(false);
             wheelControls.SetActive(true);
             controls.setWheelControls();
