@@ -314,52 +314,52 @@ public class MainMenu : MonoBehaviour
 	public void RandomAiIds()
 	{
 		bool allGetIds = false;
-		bool[] ints = new bool[4];
+		bool[] hasId = new bool[4];
 		for (int i = 0; i < 200; i++)
 		{
 			if (!allGetIds)
 			{
-				if (!ints[0])
+				if (!hasId[0])
 				{
 					int tempInt = UnityEngine.Random.Range(0, 16);
 					if (tempInt != Config.car)
 					{
 						Config.aiCarsIds[0] = tempInt;
-						ints[0] = true;
+						hasId[0] = true;
 						Debug.Log("AI 1 CAR " + tempInt);
 					}
 				}
-				if (ints[0] && !ints[1])
+				if (hasId[0] && !hasId[1])
 				{
 					int tempInt = UnityEngine.Random.Range(0, 16);
 					if (tempInt != Config.car && tempInt != Config.aiCarsIds[0])
 					{
 						Config.aiCarsIds[1] = tempInt;
-						ints[1] = true;
+						hasId[1] = true;
 						Debug.Log("AI 2 CAR " + tempInt);
 					}
 				}
-				if (ints[0] && ints[1] && !ints[2])
+				if (hasId[0] && hasId[1] && !hasId[2])
 				{
 					int tempInt = UnityEngine.Random.Range(0, 16);
 					if (tempInt != Config.car && tempInt != Config.aiCarsIds[0] && tempInt != Config.aiCarsIds[1])
 					{
 						Config.aiCarsIds[2] = tempInt;
-						ints[2] = true;
+						hasId[2] = true;
 						Debug.Log("AI 3 CAR " + tempInt);
 					}
 				}
-				if (ints[0] && ints[1] && ints[2] && !ints[3])
+				if (hasId[0] && hasId[1] && hasId[2] && !hasId[3])
 				{
 					int tempInt = UnityEngine.Random.Range(0, 16);
 					if (tempInt != Config.car && tempInt != Config.aiCarsIds[0] && tempInt != Config.aiCarsIds[1] && tempInt != Config.aiCarsIds[2])
 					{
 						Config.aiCarsIds[3] = tempInt;
-						ints[3] = true;
+						hasId[3] = true;
 						Debug.Log("AI 4 CAR " + tempInt);
 					}
 				}
-				if (ints[0] && ints[1] && ints[2] && ints[3])
+				if (hasId[0] && hasId[1] && hasId[2] && hasId[3])
 				{
 					allGetIds = true;
 				}
@@ -750,8 +750,7 @@ public class MainMenu : MonoBehaviour
 	public void Play1()
 	{
 		Config.SelectedMap = 3;
-		int cart = Config.car + 1;
-		GoogleAnalytics.Instance.LogEvent("Menu", "Click Play Car " + cart, string.Empty, 0);
+		GoogleAnalytics.Instance.LogEvent("Menu", "Click Play Car " + (Config.car + 1), string.Empty, 0);
 		GoogleAnalytics.Instance.LogEvent("Menu", "SELECTED MAP 1", string.Empty, 0);
 		IAS_Manager.RefreshBanners(0, 1, false, null);
 		if (!Config.disabledAds)
@@ -769,8 +768,7 @@ public class MainMenu : MonoBehaviour
 	public void Play2()
 	{
 		Config.SelectedMap = 5;
-		int cart = Config.car + 1;
-		GoogleAnalytics.Instance.LogEvent("Menu", "Click Play Car " + cart, string.Empty, 0);
+		GoogleAnalytics.Instance.LogEvent("Menu", "Click Play Car " + (Config.car + 1), string.Empty, 0);
 		GoogleAnalytics.Instance.LogEvent("Menu", "SELECTED MAP 2", string.Empty, 0);
 		IAS_Manager.RefreshBanners(0, 1, false, null);
 		if (!Config.disabledAds)
@@ -788,8 +786,7 @@ public class MainMenu : MonoBehaviour
 	public void Play3()
 	{
 		Config.SelectedMap = 6;
-		int cart = Config.car + 1;
-		GoogleAnalytics.Instance.LogEvent("Menu", "Click Play Car " + cart, string.Empty, 0);
+		GoogleAnalytics.Instance.LogEvent("Menu", "Click Play Car " + (Config.car + 1), string.Empty, 0);
 		GoogleAnalytics.Instance.LogEvent("Menu", "SELECTED MAP 2", string.Empty, 0);
 		IAS_Manager.RefreshBanners(0, 1, false, null);
 		if (!Config.disabledAds)
@@ -819,8 +816,7 @@ public class MainMenu : MonoBehaviour
 		}
 		Config.mapMode = LevelN[n];
 		Config.freeRide = true;
-		int cart = Config.car + 1;
-		GoogleAnalytics.Instance.LogEvent("Menu", "Click Play Car " + cart, string.Empty, 0);
+		GoogleAnalytics.Instance.LogEvent("Menu", "Click Play Car " + (Config.car + 1), string.Empty, 0);
 		IAS_Manager.RefreshBanners(0, 1, false, null);
 		if (!Config.disabledAds && !Config.multiplayer)
 		{
