@@ -96,9 +96,9 @@ public class SelectMap : MonoBehaviour {
 
 		// Equal coins are enough, as with cars, rims and spoilers.
 		if (PlayerPrefs.GetInt ("coins") >= prices [n]) {
-			int newP = PlayerPrefs.GetInt ("coins");
-			newP = newP - prices [n];
-			PlayerPrefs.SetInt ("coins", newP);
+			int coins = PlayerPrefs.GetInt ("coins");
+			coins = coins - prices [n];
+			PlayerPrefs.SetInt ("coins", coins);
 			PlayerPrefs.SetInt ("mapn" + n, 1);
 			unlockMaps [n] = true;
 			unlockBtn [n].SetActive (false);
